@@ -1,0 +1,6 @@
+namespace meeticMailing
+{
+    class Profile
+    {
+    }
+}

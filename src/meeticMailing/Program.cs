@@ -1,0 +1,13 @@
+using System;
+
+namespace meeticMailing
+{
+    class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            new DlgLicence().ShowDialog();
+        }
+    }
+}

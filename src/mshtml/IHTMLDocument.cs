@@ -1,0 +1,10 @@
+namespace mshtml
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    [ComImport, TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("626FC520-A41E-11CF-A731-00A0C9082637")]
+    public interface IHTMLDocument
+    {
+    }
+}
