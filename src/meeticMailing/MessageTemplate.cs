@@ -34,14 +34,14 @@ namespace meeticMailing
 
         public string GetMessage()
         {
-            StringBuilder okayOne = new StringBuilder();
+            StringBuilder message = new StringBuilder();
 
             foreach (string line in _lines)
             {
-                okayOne.Append(line);
-                okayOne.Append('\n');
+                message.Append(line);
+                message.Append('\n');
             }
-            return okayOne.ToString();
+            return message.ToString();
         }
 
 
@@ -60,8 +60,6 @@ namespace meeticMailing
             StreamReader srFileTemplate = new StreamReader(nameFile, System.Text.Encoding.GetEncoding(1252));
             try
             {
-                int i = 0;
-
                 _subject = srFileTemplate.ReadLine();
                 _lines = new string[1000];
                 List<string> lines = new List<string>();
@@ -71,7 +69,6 @@ namespace meeticMailing
                     String cadenaLeida = srFileTemplate.ReadLine();
 
                     lines.Add(cadenaLeida);
-                    i++;
                 }
                 _lines = lines.ToArray();
             }
