@@ -1,4 +1,3 @@
-using meeticMailing;
 using System;
 using System.Collections.Generic;
 
@@ -6,7 +5,7 @@ namespace meeticMailing
 {
     class SearchProfile
     {
-        public System.Collections.Generic.List<meeticMailing.Profile> Profiles { get; set; }
-        public System.String ImagesDirectory { get; set; }
+        public List<Profile> Profiles { get; set; }
+        public string ImagesDirectory { get; set; }
     }
 }
